@@ -34,7 +34,7 @@ namespace ProcessRubyScript
             script += "lnStart = 0\n";
             script += "lnCnt = 1\n";
             script += "start = false\n";
-            script += "fileStr.each do |line|\n";
+            script += "fileStr.each_line do |line|\n";
             // Collection begins only from the line that sets the output record separator to the
             // \x03 newline sequence, and that line is included.
             script += "start = true if (line =~ /\\A\\$\\\\=\"\\\\x03\\\\n\"\\Z/)\n";
@@ -61,7 +61,9 @@ namespace ProcessRubyScript
             process.StartInfo.RedirectStandardOutput = true;
             process.StartInfo.RedirectStandardInput = true;
             process.StartInfo.CreateNoWindow = true;
-            process.StartInfo.FileName = "c:\\ruby\\bin\\rubyw.exe";
+            process.StartInfo.FileName = Environment.GetEnvironmentVariable("RUBY_EXE") ?? "c:\\ruby\\bin\\rubyw.exe";
+            // Byte 254 separates each record's line numbers from its body; in code page 1252 it reads as 'þ'.
+            process.StartInfo.StandardOutputEncoding = System.Text.Encoding.GetEncoding(1252);
             process.Start();
             process.StandardInput.Write(script);
             process.StandardInput.Flush();
