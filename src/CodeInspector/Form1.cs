@@ -42,7 +42,10 @@ namespace CodeInspector
                 if (!string.IsNullOrEmpty(fname))
                 {
                     doc_info = GetData(fname, no_comments);
-                    ProcessData(doc_info);
+                    if (doc_info != null)
+                    {
+                        ProcessData(doc_info);
+                    }
                 }
             }
         }
@@ -90,21 +93,19 @@ namespace CodeInspector
             switch (vars.Length)
             {
                 case 2:
-                    // With two arguments the second must be "scite" in any case; it then falls
-                    // through to the one-argument check of the first.
+                    // With two arguments the second must be "scite" in any case, which marks a start
+                    // from the editor; it then falls through to the one-argument check of the first.
                     if (vars[1].ToLower() != "scite")
                     {
                         error = "ERROR! Second command line argument to Code Inspector was not \"SciTE\".";
                         break;
                     }
+                    fromEditor = true;
                     goto case 1;
 
                 case 1:
                     try
                     {
-                        // fromEditor is set before the name is checked, so the title shows the
-                        // editor mark even when the name is rejected.
-                        fromEditor = true;
                         rby_name = Path.GetFileName(vars[0]);
                     }
                     catch (ArgumentException e)
@@ -224,7 +225,7 @@ namespace CodeInspector
 
         // This function reads in the Ruby code for the chosen document and pulls out all sorts
         // of interesting data which is then collected in the Data class defined above.
-        // The returned data is then processed by ProcessData(...).
+        // The returned data is then processed by ProcessData(...); on a read error null is returned.
         public Data GetData(string fname, bool no_comments)
         {
             string line;
@@ -240,8 +241,13 @@ namespace CodeInspector
             bool CheckBoxCtrlSSnFound = false;
 
             Data doc_info = new Data();
-            // Methods are gathered first because the eval check below needs methList.
+            // Methods are gathered first because the eval check below needs methList; when they
+            // cannot be, null is returned and nothing is reported.
             ProcessMethods(ref doc_info);
+            if (methList == null)
+            {
+                return (null);
+            }
 
             try
             {
@@ -419,6 +425,7 @@ namespace CodeInspector
             catch (Exception e)
             {
                 MessageBox.Show(Convert.ToString(e), "Error reading file.", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return (null);
             }
 
             return (doc_info);
@@ -541,7 +548,7 @@ namespace CodeInspector
                     string[] item = expr.Split(':');
 
                     // An entry with no ':' has no item[1] and throws; the catch shows the error
-                    // and leaves the names gathered so far.
+                    // and clears methList, so GetData inspects nothing.
                     if (doc_data.methNames.TryGetValue(item[0], out List<string> tmp))
                     {
                         doc_data.dupMethName = true;
@@ -558,6 +565,7 @@ namespace CodeInspector
             catch (Exception e)
             {
                 MessageBox.Show(Convert.ToString(e), "ProcessMethods( ) Error...", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                methList = null;
             }
         }
 
@@ -570,7 +578,10 @@ namespace CodeInspector
             if (!string.IsNullOrEmpty(fname))
             {
                 doc_info = GetData(fname, no_comments);
-                ProcessData(doc_info);
+                if (doc_info != null)
+                {
+                    ProcessData(doc_info);
+                }
             }
         }
 
@@ -627,20 +638,21 @@ namespace CodeInspector
             int x = e.MarginBounds.Left;    // X position of text
             int y = e.MarginBounds.Top;    // Y position of text
 
-            Brush brush = new SolidBrush(outText.ForeColor);
-
-            while (linesPrinted < lines.Length)  // lines array is global
+            using (Brush brush = new SolidBrush(outText.ForeColor))
             {
-                e.Graphics.DrawString(lines[linesPrinted++], outText.Font, brush, x, y);
-                // A fixed 15 units per line, whatever the font height.
-                y += 15;
-
-                // The line that crosses the bottom margin has already been drawn; the next page
-                // starts with the following line.
-                if (y >= e.MarginBounds.Bottom)
+                while (linesPrinted < lines.Length)  // lines array is global
                 {
-                    e.HasMorePages = true;
-                    return;
+                    e.Graphics.DrawString(lines[linesPrinted++], outText.Font, brush, x, y);
+                    // A fixed 15 units per line, whatever the font height.
+                    y += 15;
+
+                    // The line that crosses the bottom margin has already been drawn; the next page
+                    // starts with the following line.
+                    if (y >= e.MarginBounds.Bottom)
+                    {
+                        e.HasMorePages = true;
+                        return;
+                    }
                 }
             }
             linesPrinted = 0;

@@ -28,7 +28,8 @@ namespace ProcessRubyScript
                          "return binding\n" +
                              "end\n";
             script += "file = '" + file + "'\n";
-            script += "fileStr = IO.read(file)\n";
+            // Read as raw bytes, so a method holding non-ASCII text can be joined with byte 254 below.
+            script += "fileStr = IO.read(file).force_encoding('ASCII-8BIT')\n";
             script += "fileStrBinding = get_binding(fileStr)\n";
             script += "str = \"\"\n";
             script += "lnStart = 0\n";
@@ -56,34 +57,36 @@ namespace ProcessRubyScript
                     "end\n" +
                 "lnCnt += 1\n" +
             "end\n";
-            System.Diagnostics.Process process = new System.Diagnostics.Process();
-            process.StartInfo.UseShellExecute = false;
-            process.StartInfo.RedirectStandardOutput = true;
-            process.StartInfo.RedirectStandardInput = true;
-            process.StartInfo.CreateNoWindow = true;
-            process.StartInfo.FileName = Environment.GetEnvironmentVariable("RUBY_EXE") ?? "c:\\ruby\\bin\\rubyw.exe";
-            // Byte 254 separates each record's line numbers from its body; in code page 1252 it reads as 'þ'.
-            process.StartInfo.StandardOutputEncoding = System.Text.Encoding.GetEncoding(1252);
-            process.Start();
-            process.StandardInput.Write(script);
-            process.StandardInput.Flush();
-            process.StandardInput.Close();
-            string result = process.StandardOutput.ReadToEnd();
-            // Records are split on the \x03 marker printed after each method, and empty pieces are
-            // dropped.
-            char separator = (char)3;
-            foreach(string item in result.Split(separator))
+            using (System.Diagnostics.Process process = new System.Diagnostics.Process())
             {
-                string str = item.Trim();
-                if(str.Length > 0)
+                process.StartInfo.UseShellExecute = false;
+                process.StartInfo.RedirectStandardOutput = true;
+                process.StartInfo.RedirectStandardInput = true;
+                process.StartInfo.CreateNoWindow = true;
+                process.StartInfo.FileName = Environment.GetEnvironmentVariable("RUBY_EXE") ?? "c:\\ruby\\bin\\rubyw.exe";
+                // Byte 254 separates each record's line numbers from its body; in code page 1252 it reads as 'þ'.
+                process.StartInfo.StandardOutputEncoding = System.Text.Encoding.GetEncoding(1252);
+                process.Start();
+                process.StandardInput.Write(script);
+                process.StandardInput.Flush();
+                process.StandardInput.Close();
+                string result = process.StandardOutput.ReadToEnd();
+                // Records are split on the \x03 marker printed after each method, and empty pieces are
+                // dropped.
+                char separator = (char)3;
+                foreach(string item in result.Split(separator))
                 {
-                    ret.Add(str);
-                }
+                    string str = item.Trim();
+                    if(str.Length > 0)
+                    {
+                        ret.Add(str);
+                    }
                 
+                }
+                // Output is read to the end before waiting, so a full pipe cannot block the
+                // interpreter.
+                process.WaitForExit();
             }
-            // Output is read to the end before waiting, so a full pipe cannot block the
-            // interpreter.
-            process.WaitForExit();
             return ret;
         }
     }

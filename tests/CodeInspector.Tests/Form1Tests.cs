@@ -58,6 +58,7 @@ namespace CodeInspector.Tests
             Assert.Equal(pages[0], pages[1]);
         }
 
+        // The faulty file also holds non-ASCII text in a method, which must not cost the method list.
         [Fact]
         public void DocumentFileFaultsAreReported()
         {

@@ -9,7 +9,7 @@ box9_9 = box1_1
 chk_list = [["a", box1_1]]
 box1_2 = state_list.join(",")
 def total(a)
-  a + 1
+  a + "é".size
 end
 def total(a, b)
   a + b
