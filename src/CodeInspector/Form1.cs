@@ -230,8 +230,8 @@ namespace CodeInspector
         {
             string line;
             string flag = null;
-            int tmp1, tmp2;
-            string[] color_code;
+            int startLine, endLine;
+            string[] methParts;
             List<int> lines = new List<int>();
 
             int lineNum = 0;
@@ -317,8 +317,8 @@ namespace CodeInspector
                                     // with the Black Box Converter.
                                     if (Regex.IsMatch(line, @"eval\(.+\)"))
                                     {
-                                        // See if eval found within Colour Code lines; they're fine.
-                                        bool lineResult = false;
+                                        // See if eval found within CheckBoxCtrl lines; they're fine.
+                                        bool inCheckBoxCtrl = false;
 
                                         // methList entries are split on ':' and the part after it
                                         // on 'þ' and spaces; the first two numbers are taken as a
@@ -328,21 +328,21 @@ namespace CodeInspector
                                         // read error.
                                         foreach (string meth in methList)
                                         {
-                                            color_code = meth.Split(':');
-                                            if (color_code[0] == "CheckBoxCtrl")
+                                            methParts = meth.Split(':');
+                                            if (methParts[0] == "CheckBoxCtrl")
                                             {
-                                                string[] colors = color_code[1].Split('þ')[0].Split(' ');
-                                                if (int.TryParse(colors[0], out tmp1) &&
-                                                    int.TryParse(colors[1], out tmp2) &&
-                                                    lineNum >= tmp1 && lineNum <= tmp2)
+                                                string[] lineRange = methParts[1].Split('þ')[0].Split(' ');
+                                                if (int.TryParse(lineRange[0], out startLine) &&
+                                                    int.TryParse(lineRange[1], out endLine) &&
+                                                    lineNum >= startLine && lineNum <= endLine)
                                                 {
-                                                    lineResult = true;
+                                                    inCheckBoxCtrl = true;
                                                     break;
                                                 }
                                             }
                                         }
 
-                                        if (!lineResult)
+                                        if (!inCheckBoxCtrl)
                                         {
                                             doc_info.evalList.Add(lineNum);
                                         }
