@@ -144,7 +144,7 @@ namespace CodeInspector
                 try
                 {
                     // cur_dir becomes the starting folder of the next File>Open dialog.
-                    cur_dir = System.IO.Path.GetDirectoryName(vars[0]);
+                    cur_dir = Path.GetDirectoryName(vars[0]);
                 }
                 catch (ArgumentException e)
                 {
@@ -172,11 +172,8 @@ namespace CodeInspector
             OpenFileDialog fd = new OpenFileDialog();
             fd.InitialDirectory = cur_dir;
             fd.Filter = "Ruby|*.rb|Ruby|*.rbw";
-            DialogResult dr;
 
-            dr = fd.ShowDialog();
-
-            if (dr == DialogResult.OK)
+            if (fd.ShowDialog() == DialogResult.OK)
             {
                 // Update app title and display Inspecting ...
                 rby_name = fd.FileName;
@@ -209,7 +206,7 @@ namespace CodeInspector
                 // the next OpenFileDialog window.
                 try
                 {
-                    cur_dir = System.IO.Path.GetDirectoryName(fd.FileName);
+                    cur_dir = Path.GetDirectoryName(fd.FileName);
                 }
                 catch (ArgumentException e)
                 {
@@ -232,7 +229,6 @@ namespace CodeInspector
             string flag = null;
             int startLine, endLine;
             string[] methParts;
-            List<int> lines = new List<int>();
 
             int lineNum = 0;
             bool hasEODF = false;
@@ -392,16 +388,12 @@ namespace CodeInspector
                                             {
                                                 if (!doc_info.code_box_lines[s.Value].Contains(lineNum))
                                                 {
-                                                    lines = doc_info.code_box_lines[s.Value];
-                                                    lines.Add(lineNum);
-                                                    doc_info.code_box_lines[s.Value] = lines;
+                                                    doc_info.code_box_lines[s.Value].Add(lineNum);
                                                 }
                                             }
                                             else
                                             {
-                                                lines = new List<int>();
-                                                lines.Add(lineNum);                                                    
-                                                doc_info.code_box_lines.Add(s.Value, lines);
+                                                doc_info.code_box_lines.Add(s.Value, new List<int> { lineNum });
                                             }
                                         }
                                     }
@@ -417,8 +409,7 @@ namespace CodeInspector
                         doc_info.no_eodf_comment = true;
                     }
 
-                    // Same as CheckBoxCtrlFound && CheckBoxCtrlSSnFound.
-                    doc_info.chk_box_ctrl_flag = (!CheckBoxCtrlFound ? false : CheckBoxCtrlSSnFound);
+                    doc_info.chk_box_ctrl_flag = CheckBoxCtrlFound && CheckBoxCtrlSSnFound;
                 }
 
             }
@@ -676,7 +667,7 @@ namespace CodeInspector
                         // Write output to a file.
                         outText.SaveFile(sfd.FileName, RichTextBoxStreamType.PlainText);
                     }
-                    catch (System.IO.IOException er)
+                    catch (IOException er)
                     {
                         MessageBox.Show(Convert.ToString(er), "Error writing to log file.", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
@@ -689,7 +680,7 @@ namespace CodeInspector
         {
             // An empty input returns 0 without hashing.
             if (Source.Length == 0)
-                return (ulong)0;
+                return 0;
 
             HashAlgorithm hashAlgorithm = GetHashAlgorithm("MD5");
 

@@ -57,7 +57,7 @@ namespace ProcessRubyScript
                     "end\n" +
                 "lnCnt += 1\n" +
             "end\n";
-            using (System.Diagnostics.Process process = new System.Diagnostics.Process())
+            using (Process process = new Process())
             {
                 process.StartInfo.UseShellExecute = false;
                 process.StartInfo.RedirectStandardOutput = true;
@@ -73,8 +73,7 @@ namespace ProcessRubyScript
                 string result = process.StandardOutput.ReadToEnd();
                 // Records are split on the \x03 marker printed after each method, and empty pieces are
                 // dropped.
-                char separator = (char)3;
-                foreach(string item in result.Split(separator))
+                foreach(string item in result.Split('\x03'))
                 {
                     string str = item.Trim();
                     if(str.Length > 0)
