@@ -226,7 +226,7 @@ namespace CodeInspector
         public Data GetData(string fname, bool no_comments)
         {
             string line;
-            string flag = null;
+            string section = null;
             int startLine, endLine;
             string[] methParts;
 
@@ -265,19 +265,19 @@ namespace CodeInspector
                         // file.
                         if (Regex.IsMatch(line, @"^#\*+fielddata\*+$"))
                         {
-                            flag = "DOC_BOXES";
+                            section = "DOC_BOXES";
                         }
                         else if (Regex.IsMatch(line, @"^#\*+calculations\*+$"))
                         {
-                            flag = null;
+                            section = null;
                         }
                         else if (Regex.IsMatch(line, @"\$\\=""\\x03\\n"""))
                         {
-                            flag = "CODE_BOXES";
+                            section = "CODE_BOXES";
                         }
                         else
                         {
-                            switch (flag)
+                            switch (section)
                             {
                                 case "DOC_BOXES":
                                     // Only a box name at the very start of a line counts as a
@@ -540,16 +540,16 @@ namespace CodeInspector
 
                     // An entry with no ':' has no item[1] and throws; the catch shows the error
                     // and clears methList, so GetData inspects nothing.
-                    if (doc_data.methNames.TryGetValue(item[0], out List<string> tmp))
+                    if (doc_data.methNames.TryGetValue(item[0], out List<string> defLines))
                     {
                         doc_data.dupMethName = true;
-                        tmp.Add(item[1].Split(' ')[0]);
+                        defLines.Add(item[1].Split(' ')[0]);
                     }
                     else
                     {
-                        tmp = new List<string>();
-                        tmp.Add(item[1].Split(' ')[0]);
-                        doc_data.methNames.Add(item[0], tmp);
+                        defLines = new List<string>();
+                        defLines.Add(item[1].Split(' ')[0]);
+                        doc_data.methNames.Add(item[0], defLines);
                     }
                 }
             }
