@@ -629,21 +629,20 @@ namespace CodeInspector
             int x = e.MarginBounds.Left;    // X position of text
             int y = e.MarginBounds.Top;    // Y position of text
 
-            using (Brush brush = new SolidBrush(outText.ForeColor))
-            {
-                while (linesPrinted < lines.Length)  // lines array is global
-                {
-                    e.Graphics.DrawString(lines[linesPrinted++], outText.Font, brush, x, y);
-                    // A fixed 15 units per line, whatever the font height.
-                    y += 15;
+            using Brush brush = new SolidBrush(outText.ForeColor);
 
-                    // The line that crosses the bottom margin has already been drawn; the next page
-                    // starts with the following line.
-                    if (y >= e.MarginBounds.Bottom)
-                    {
-                        e.HasMorePages = true;
-                        return;
-                    }
+            while (linesPrinted < lines.Length)  // lines array is global
+            {
+                e.Graphics.DrawString(lines[linesPrinted++], outText.Font, brush, x, y);
+                // A fixed 15 units per line, whatever the font height.
+                y += 15;
+
+                // The line that crosses the bottom margin has already been drawn; the next page
+                // starts with the following line.
+                if (y >= e.MarginBounds.Bottom)
+                {
+                    e.HasMorePages = true;
+                    return;
                 }
             }
             linesPrinted = 0;

@@ -57,35 +57,33 @@ namespace ProcessRubyScript
                     "end\n" +
                 "lnCnt += 1\n" +
             "end\n";
-            using (Process process = new Process())
+            using Process process = new Process();
+            process.StartInfo.UseShellExecute = false;
+            process.StartInfo.RedirectStandardOutput = true;
+            process.StartInfo.RedirectStandardInput = true;
+            process.StartInfo.CreateNoWindow = true;
+            process.StartInfo.FileName = Environment.GetEnvironmentVariable("RUBY_EXE") ?? "c:\\ruby\\bin\\rubyw.exe";
+            // Byte 254 separates each record's line numbers from its body; in code page 1252 it reads as 'þ'.
+            process.StartInfo.StandardOutputEncoding = System.Text.Encoding.GetEncoding(1252);
+            process.Start();
+            process.StandardInput.Write(script);
+            process.StandardInput.Flush();
+            process.StandardInput.Close();
+            string result = process.StandardOutput.ReadToEnd();
+            // Records are split on the \x03 marker printed after each method, and empty pieces are
+            // dropped.
+            foreach(string item in result.Split('\x03'))
             {
-                process.StartInfo.UseShellExecute = false;
-                process.StartInfo.RedirectStandardOutput = true;
-                process.StartInfo.RedirectStandardInput = true;
-                process.StartInfo.CreateNoWindow = true;
-                process.StartInfo.FileName = Environment.GetEnvironmentVariable("RUBY_EXE") ?? "c:\\ruby\\bin\\rubyw.exe";
-                // Byte 254 separates each record's line numbers from its body; in code page 1252 it reads as 'þ'.
-                process.StartInfo.StandardOutputEncoding = System.Text.Encoding.GetEncoding(1252);
-                process.Start();
-                process.StandardInput.Write(script);
-                process.StandardInput.Flush();
-                process.StandardInput.Close();
-                string result = process.StandardOutput.ReadToEnd();
-                // Records are split on the \x03 marker printed after each method, and empty pieces are
-                // dropped.
-                foreach(string item in result.Split('\x03'))
+                string str = item.Trim();
+                if(str.Length > 0)
                 {
-                    string str = item.Trim();
-                    if(str.Length > 0)
-                    {
-                        ret.Add(str);
-                    }
-                
+                    ret.Add(str);
                 }
-                // Output is read to the end before waiting, so a full pipe cannot block the
-                // interpreter.
-                process.WaitForExit();
+                
             }
+            // Output is read to the end before waiting, so a full pipe cannot block the
+            // interpreter.
+            process.WaitForExit();
             return ret;
         }
     }
